@@ -1,0 +1,13 @@
+namespace CalsaLio.Challenges.Implementation.View.Popup
+{
+    /// <summary>
+    /// Which popup variant to show for a challenge.
+    /// </summary>
+    public enum ChallengePopupState
+    {
+        Start,
+        Fail,
+        Pause,
+        Complete
+    }
+}

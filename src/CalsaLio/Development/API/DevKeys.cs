@@ -1,0 +1,10 @@
+namespace CalsaLio.Development.API
+{
+    /// <summary>
+    /// Keys for developer overrides.
+    /// </summary>
+    public enum DevKeys
+    {
+        SoftCurrencyValue,
+    }
+}

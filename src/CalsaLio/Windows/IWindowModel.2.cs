@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace CalsaLio.Windows
+{
+    public interface IWindowModel
+    {
+        void Init();
+
+        Window GetTop();
+
+        /// <summary>
+        /// delay defaults to 0, so a plain Show call requests no wait.
+        /// </summary>
+        void Show(Window window, float delay = 0);
+        void HideTopWindow();
+        /// <summary>
+        /// Hide by instance, by type or with no argument; HideTopWindow targets only the top one.
+        /// </summary>
+        void Hide(Window window);
+        void Hide<T>() where T : Window;
+        void Hide();
+
+        int WindowsCount { get; }
+
+        event UnityAction<Window> OnWindowShow;
+        event UnityAction<Window> OnWindowHide;
+        Transform WindowsParent { get; }
+    }
+}

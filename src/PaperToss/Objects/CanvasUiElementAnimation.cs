@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace PaperToss.Objects {
+    /// <summary>
+    /// Drives alpha, scale and Z rotation of a UI graphic from the config curves at a 0..1
+    /// progress.
+    /// </summary>
+    public class CanvasUiElementAnimation<T> : MonoAnimation where T : Graphic {
+        private RectTransform rectTransform;
+        private T value;
+
+        private void OnEnable() {
+            value = GetComponent<T>();
+            rectTransform = GetComponent<RectTransform>();
+            // Applies the start pose at once so the element never shows its unanimated look.
+            UpdateAnimation(0);
+        }
+
+        public override void UpdateAnimation(float percentOfAnimCompleted) {
+            var t = value.color;
+            t.a = config.alphaAnimation.Evaluate(percentOfAnimCompleted);
+            value.color = t;
+            rectTransform.localScale = Vector3.one * config.scaleAnimation.Evaluate(percentOfAnimCompleted);
+            rectTransform.localRotation = Quaternion.Euler(Vector3.forward
+                                                           * config.zRotationAnimation.Evaluate(
+                                                               percentOfAnimCompleted) *
+                                                           config.zRotationStrength);
+            // Counts as finished within 0.05 of full progress.
+            animCompleted = Mathf.Abs(percentOfAnimCompleted - 1) < 0.05f;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace TapjoyUnity
+{
+	/// <summary>
+	/// Returns an empty user id to the Tapjoy runtime.
+	/// </summary>
+	public class TapjoyCallbacksSample : TapjoyRuntimeCallbacks
+	{
+		public override string GetFyberUserId ()
+		{
+			string fyberUserId = string.Empty;
+
+			return fyberUserId;
+		}
+	}
+}
