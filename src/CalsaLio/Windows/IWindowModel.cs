@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace CalsaLio.Windows
 {
@@ -10,11 +11,21 @@ namespace CalsaLio.Windows
         Transform WindowsParent { get; }
         int WindowsCount { get; }
 
+        event UnityAction<Window> OnWindowShow;
+        event UnityAction<Window> OnWindowHide;
+
         void Init();
         Window GetTop();
+        /// <summary>
+        /// delay defaults to 0, so a plain Show call requests no wait.
+        /// </summary>
         void Show(Window window, float delay = 0f);
         void HideTopWindow();
+        /// <summary>
+        /// Hide by instance, by type or with no argument; HideTopWindow targets only the top one.
+        /// </summary>
         void Hide(Window window);
+        void Hide<T>() where T : Window;
         void Hide();
     }
 }

@@ -52,6 +52,7 @@ namespace PaperToss.Objects {
                     break;
                 case State.Ready:
                     SetAlpha(1);
+                    GameEvents.UpdatedBasketTargetPos.Invoke(HitTarget.bounds.center);
                     GameEvents.BasketReady.Invoke();
                     break;
             }

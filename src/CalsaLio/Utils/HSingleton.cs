@@ -1,0 +1,24 @@
+using UnityEngine;
+
+namespace CalsaLio.Utils
+{
+    /// <summary>
+    /// Instance is the scene's T, or a new GameObject carrying one when the scene has none.
+    /// </summary>
+    public class HSingleton<T> : MonoBehaviour where T : MonoBehaviour
+    {
+        private static T instance;
+
+        public static T Instance
+        {
+            get
+            {
+                if (instance == null)
+                    instance = FindObjectOfType<T>();
+                if (instance == null)
+                    instance = new GameObject(typeof(T).Name).AddComponent<T>();
+                return instance;
+            }
+        }
+    }
+}

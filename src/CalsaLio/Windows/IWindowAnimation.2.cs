@@ -1,8 +1,0 @@
-namespace CalsaLio.Windows
-{
-    public interface IWindowAnimation
-    {
-        float Show();
-        float Hide();
-    }
-}
