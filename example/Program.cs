@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using CalsaLio.API;
 using CalsaLio.Windows;
 using CalsaLio.Windows.Windows;
@@ -25,7 +26,6 @@ namespace PaperToss.Example
     {
         private const float SWIPE_SECONDS = 0.15f;
 
-        private static Ball.State ballState = Ball.State.Prepare;
         private static StageConfig stageConfig;
 
         public static void Main(string[] args)
@@ -35,7 +35,6 @@ namespace PaperToss.Example
                 ? args[dataIndex + 1]
                 : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".papertoss");
 
-            GameEvents.BallStateChanged.AddListener(state => ballState = state);
             GameEvents.StageStarted.AddListener(config => stageConfig = config);
 
             GameScene.Load(AppContext.BaseDirectory, data);
@@ -228,7 +227,7 @@ namespace PaperToss.Example
         {
             var label = GameScene.LevelLabel.enabled ? GameScene.LevelLabel.text : "(hidden)";
             var ring = GameScene.Ring.localScale.x > 0.5f
-                ? $"ring {GameScene.RingText.text} (required {GameScene.RingFills[0].fillAmount:F2}, hit {GameScene.RingFills[1].fillAmount:F2}, missed {GameScene.RingFills[2].fillAmount:F2})"
+                ? $"ring {GameScene.RingText.text}, fills required {GameScene.RingFills[0].fillAmount:F2} hitted {GameScene.RingFills[1].fillAmount:F2} throwed {GameScene.RingFills[2].fillAmount:F2}"
                 : "ring hidden";
             var windRenderer = GameScene.Wind.GetComponent<SpriteRenderer>();
             var windValue = (float) Resources.Load<DORNEREL.ScriptableVariables.FloatVariable>("ScriptableVariables/WindForce");
@@ -237,18 +236,23 @@ namespace PaperToss.Example
                 : $"wind {windValue:F1} hidden";
             Console.WriteLine($"{label} | score {HApi.Gameplay.CurrentScore} | {ring} | {wind}");
 
+            Console.WriteLine(MapLine());
             var ball = GameObject.FindWithTag("Ball");
             var bin = GameObject.FindWithTag("Basket");
             var laying = Object.FindObjectsOfType<LayingBall>();
-            Console.WriteLine($"ball {(ball == null ? "none" : $"{ballState} at {(Vector2) ball.transform.position}")}"
+            var particles = Object.FindObjectsOfType<SpriteCurveAnimation>();
+            Console.WriteLine($"ball {(ball == null ? "none" : $"{BallState(ball)} at {(Vector2) ball.transform.position}, {ball.GetComponent<SpriteRenderer>().sprite.name}")}"
                               + $" | bin {(bin == null ? "none" : ((Vector2) bin.transform.position).ToString())}"
-                              + $" | laying balls {laying.Length}{(laying.Length > 0 ? ": " + string.Join(" ", laying.Select(l => (Vector2) l.transform.position)) : string.Empty)}");
+                              + $" | laying balls {laying.Length}{(laying.Length > 0 ? ": " + string.Join(" ", laying.Select(l => (Vector2) l.transform.position)) : string.Empty)}"
+                              + $"{(particles.Length > 0 ? " | particles: " + string.Join(", ", particles.Select(p => p.name)) : string.Empty)}");
 
             var windows = WindowModel();
             var top = windows.GetTop() as InfoWindow;
             Console.WriteLine($"veil {GameScene.Veil.color.a:F2} | windows {windows.WindowsCount}{(top != null ? $", top \"{Text(top, "Title")}\"" : string.Empty)}"
+                              + $"{(GameScene.Fade.GetComponent<Image>().enabled ? $", backdrop {GameScene.Fade.GetComponent<Image>().color.a:F2}" : string.Empty)}"
                               + $"{(GameScene.Tutorial.gameObject.activeSelf ? " | tutorial shown" : string.Empty)}"
                               + $"{(GameScene.Arrow.GetComponentInChildren<Renderer>().enabled ? " | arrow shown" : string.Empty)}"
+                              + $" | trail {(SaveController.IsBallTrailEnabled() ? "on" : "off")}, arrow {(SaveController.IsArrowEnabled() ? "on" : "off")}"
                               + $"{(HApi.Gameplay.IsLost ? " | stage lost: type continue" : string.Empty)}"
                               + $"{(GameScene.StageFlash.color.a > 0.05f ? " | stage flash" : string.Empty)}"
                               + $"{(Time.timeScale == 0 ? " | paused" : string.Empty)}");
@@ -260,6 +264,25 @@ namespace PaperToss.Example
             if (sounds.Count > 0)
                 Console.WriteLine("sounds: " + string.Join(", ", sounds));
         }
+
+        /// <summary>
+        /// The current stage's map as the screen shows it: background, mask, objects and obstacles.
+        /// </summary>
+        private static string MapLine()
+        {
+            var background = GameObject.FindWithTag("Background");
+            if (background == null)
+                return "map not loaded";
+            var mask = GameObject.FindWithTag("EnviroMask");
+            var objects = GameObject.Find("BgObjects").GetComponentsInChildren<SpriteRenderer>().Select(r => r.sprite?.name).Where(n => n != null).ToArray();
+            return $"map {background.GetComponent<SpriteRenderer>().sprite?.name} x{background.transform.localScale.x:F1} at {(Vector2) background.transform.localPosition}"
+                   + $"{(mask.transform.localScale.x > 0 ? $", mask {mask.GetComponent<SpriteMask>().sprite?.name}" : string.Empty)}"
+                   + $"{(objects.Length > 0 ? ", objects " + string.Join(" ", objects) : string.Empty)}"
+                   + $", floor {stageConfig?.floorY:F1}, killers {GameObject.FindGameObjectsWithTag("Killer").Length}, placeholders {GameObject.FindGameObjectsWithTag("Placeholder").Length}";
+        }
+
+        private static object BallState(GameObject ball) => typeof(Ball)
+            .GetField("currentState", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ball.GetComponent<Ball>());
 
         private static string Text(Component window, string path) => window.transform.Find(path).GetComponent<TMP_Text>().text;
     }

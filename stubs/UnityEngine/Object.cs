@@ -162,6 +162,10 @@ namespace UnityEngine
             return default;
         }
 
+        public T[] GetComponentsInChildren<T>() => !activeInHierarchy
+            ? new T[0]
+            : components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray();
+
         public T GetComponentInParent<T>()
         {
             for (var t = transform; t != null; t = t.parent)
@@ -214,6 +218,8 @@ namespace UnityEngine
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
 
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+
+        public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
 
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
     }
