@@ -33,8 +33,7 @@ namespace BravoVio.Template.Tutorial
 
         private void OnEnable()
         {
-            // Adding 1 to alpha takes every graphic to full opacity, because Color alpha clamps at
-            // 1.
+            // Adding the missing alpha takes every graphic to full opacity.
             ResetGraphicAlpha();
             Show();
         }
@@ -43,7 +42,7 @@ namespace BravoVio.Template.Tutorial
         {
             foreach (var graphic in tutorialComponents)
             {
-                graphic.color += new Color(0, 0, 0, 1);
+                graphic.color += new Color(0, 0, 0, 1 - graphic.color.a);
             }
         }
 
