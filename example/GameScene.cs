@@ -23,6 +23,7 @@ namespace PaperToss.Example
         public const string NAME = "Game";
         public const int WIDTH = 1080;
         public const int HEIGHT = 1920;
+        public const float SWIPE_SECONDS = 0.15f;
 
         public static SummaryWindow Summary { get; private set; }
         public static WindowFactory Factory { get; private set; }
@@ -37,6 +38,38 @@ namespace PaperToss.Example
         public static Image StageFlash { get; private set; }
         public static TutorialBehaviour Tutorial { get; private set; }
         public static Arrow Arrow { get; private set; }
+
+        /// <summary>
+        /// A touch for the next frame still to come.
+        /// </summary>
+        public static void Touch(Vector2 position, TouchPhase phase) =>
+            EngineHost.QueueFrame(new[] {new Touch {position = position, phase = phase}});
+
+        /// <summary>
+        /// A touch down and up, then the frame that sees it gone.
+        /// </summary>
+        public static void Tap(Vector2 position)
+        {
+            Touch(position, TouchPhase.Began);
+            Touch(position, TouchPhase.Ended);
+            EngineHost.RunFrames(EngineHost.QueuedFrames + 1);
+        }
+
+        /// <summary>
+        /// A touch moved evenly from one point to the other over the seconds given, then the frame
+        /// that sees it gone.
+        /// </summary>
+        public static void Swipe(Vector2 from, Vector2 to, float seconds = SWIPE_SECONDS)
+        {
+            var frames = Mathf.Max(2, (int) System.Math.Round(seconds / EngineHost.FRAME_TIME));
+            for (var i = 0; i <= frames; i++)
+            {
+                Touch(from + (to - from) * ((float) i / frames),
+                    i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : TouchPhase.Moved);
+            }
+
+            EngineHost.RunFrames(EngineHost.QueuedFrames + 1);
+        }
 
         public static void Load(string dataPath, string persistentDataPath)
         {

@@ -24,8 +24,6 @@ namespace PaperToss.Example
     /// </summary>
     public static class Program
     {
-        private const float SWIPE_SECONDS = 0.15f;
-
         private static StageConfig stageConfig;
 
         public static void Main(string[] args)
@@ -79,14 +77,11 @@ namespace PaperToss.Example
             switch (words[0])
             {
                 case "swipe":
-                    Swipe(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4])),
-                        words.Length > 5 ? Number(words[5]) : SWIPE_SECONDS);
+                    GameScene.Swipe(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4])),
+                        words.Length > 5 ? Number(words[5]) : GameScene.SWIPE_SECONDS);
                     return true;
                 case "tap":
-                    var at = new Vector2(Number(words[1]), Number(words[2]));
-                    Touch(at, TouchPhase.Began);
-                    Touch(at, TouchPhase.Ended);
-                    EngineHost.RunFrames(EngineHost.QueuedFrames + 1);
+                    GameScene.Tap(new Vector2(Number(words[1]), Number(words[2])));
                     return true;
                 case "wait":
                     EngineHost.RunSeconds(Number(words[1]));
@@ -149,21 +144,6 @@ namespace PaperToss.Example
                     Console.WriteLine($"Unknown command: {line}. Type 'help'.");
                     return false;
             }
-        }
-
-        private static void Touch(Vector2 position, TouchPhase phase) =>
-            EngineHost.QueueFrame(new[] {new Touch {position = position, phase = phase}});
-
-        private static void Swipe(Vector2 from, Vector2 to, float seconds)
-        {
-            var frames = Mathf.Max(2, (int) Math.Round(seconds / EngineHost.FRAME_TIME));
-            for (var i = 0; i <= frames; i++)
-            {
-                Touch(from + (to - from) * ((float) i / frames),
-                    i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : TouchPhase.Moved);
-            }
-
-            EngineHost.RunFrames(EngineHost.QueuedFrames + 1);
         }
 
         /// <summary>

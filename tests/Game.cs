@@ -82,26 +82,16 @@ namespace PaperToss.Tests
             public int Value;
         }
 
-        protected static void Touch(float x, float y, TouchPhase phase) =>
-            EngineHost.QueueFrame(new[] {new Touch {position = new Vector2(x, y), phase = phase}});
+        protected static void Touch(float x, float y, TouchPhase phase) => GameScene.Touch(new Vector2(x, y), phase);
 
-        protected static void Tap(float x = 540, float y = 300)
-        {
-            Touch(x, y, TouchPhase.Began);
-            Touch(x, y, TouchPhase.Ended);
-            EngineHost.RunFrames(3);
-        }
+        protected static void Tap(float x = 540, float y = 300) => GameScene.Tap(new Vector2(x, y));
 
         /// <summary>
         /// A swipe over 9 frames, then the seconds given for the throw to play out.
         /// </summary>
         protected static void Swipe(float x1, float y1, float x2, float y2, float then = 0)
         {
-            const int frames = 9;
-            for (var i = 0; i <= frames; i++)
-                Touch(x1 + (x2 - x1) * i / frames, y1 + (y2 - y1) * i / frames,
-                    i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : TouchPhase.Moved);
-            EngineHost.RunFrames(frames + 2);
+            GameScene.Swipe(new Vector2(x1, y1), new Vector2(x2, y2));
             if (then > 0)
                 EngineHost.RunSeconds(then);
         }
