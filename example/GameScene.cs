@@ -6,6 +6,7 @@ using CalsaLio.Windows.Factory;
 using PaperToss.Gameplay;
 using PaperToss.Objects;
 using PaperToss.UI;
+using strange.extensions.context.impl;
 using TapjoyUnity.Internal;
 using TMPro;
 using UnityEngine;
@@ -38,6 +39,12 @@ namespace PaperToss.Example
         public static Image StageFlash { get; private set; }
         public static TutorialBehaviour Tutorial { get; private set; }
         public static Arrow Arrow { get; private set; }
+
+        /// <summary>
+        /// The window stack the window context binds.
+        /// </summary>
+        public static IWindowModel Windows =>
+            ((MVCSContext) WindowContext.context).injectionBinder.GetInstance<IWindowModel>();
 
         /// <summary>
         /// A touch for the next frame still to come.

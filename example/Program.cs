@@ -9,7 +9,6 @@ using CalsaLio.Windows.Windows;
 using PaperToss.Configs;
 using PaperToss.Gameplay;
 using PaperToss.Objects;
-using strange.extensions.context.impl;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -128,7 +127,7 @@ namespace PaperToss.Example
                     EngineHost.RunSeconds(0.5f);
                     return true;
                 case "hidetop":
-                    WindowModel().HideTopWindow();
+                    GameScene.Windows.HideTopWindow();
                     EngineHost.RunSeconds(0.5f);
                     return true;
                 case "gizmos":
@@ -151,7 +150,7 @@ namespace PaperToss.Example
         /// </summary>
         private static bool Click(string button)
         {
-            var top = WindowModel().GetTop();
+            var top = GameScene.Windows.GetTop();
             var window = button == "close" && top != null ? (Window) top : GameScene.Summary;
             if (!window.gameObject.activeInHierarchy)
             {
@@ -200,9 +199,6 @@ namespace PaperToss.Example
             new[] {("white", Color.white), ("yellow", Color.yellow), ("red", Color.red), ("cyan", Color.cyan), ("green", Color.green)}
                 .FirstOrDefault(c => c.Item2 == color).Item1 ?? color.ToString();
 
-        private static IWindowModel WindowModel() =>
-            ((MVCSContext) GameScene.WindowContext.context).injectionBinder.GetInstance<IWindowModel>();
-
         private static void PrintState()
         {
             var label = GameScene.LevelLabel.enabled ? GameScene.LevelLabel.text : "(hidden)";
@@ -226,7 +222,7 @@ namespace PaperToss.Example
                               + $" | laying balls {laying.Length}{(laying.Length > 0 ? ": " + string.Join(" ", laying.Select(l => (Vector2) l.transform.position)) : string.Empty)}"
                               + $"{(particles.Length > 0 ? " | particles: " + string.Join(", ", particles.Select(p => p.name)) : string.Empty)}");
 
-            var windows = WindowModel();
+            var windows = GameScene.Windows;
             var top = windows.GetTop() as InfoWindow;
             Console.WriteLine($"veil {GameScene.Veil.color.a:F2} | windows {windows.WindowsCount}{(top != null ? $", top \"{Text(top, "Title")}\"" : string.Empty)}"
                               + $"{(GameScene.Fade.GetComponent<Image>().enabled ? $", backdrop {GameScene.Fade.GetComponent<Image>().color.a:F2}" : string.Empty)}"

@@ -1,14 +1,12 @@
 using System.Linq;
 using BravoVio.Template.Tutorial;
 using CalsaLio.API;
-using CalsaLio.Windows;
 using CalsaLio.Windows.Windows;
 using DORNEREL.ReferenceVariables;
 using DORNEREL.ScriptableVariables;
 using PaperToss.Example;
 using PaperToss.Gameplay;
 using PaperToss.Objects;
-using strange.extensions.context.impl;
 using TapjoyUnity;
 using TapjoyUnity.Internal;
 using TapjoyUnity.Internal.UnityCompat;
@@ -27,9 +25,6 @@ namespace PaperToss.Tests
     public class JobTests : Game
     {
         private static string Summary(string path) => GameScene.Summary.transform.Find(path).GetComponent<TMP_Text>().text;
-
-        private static IWindowModel Windows() =>
-            ((MVCSContext) GameScene.WindowContext.context).injectionBinder.GetInstance<IWindowModel>();
 
         [Fact]
         public void NewGameLoadsLevelOneWithItsBinBallRingAndMusic()
@@ -335,17 +330,17 @@ namespace PaperToss.Tests
             GameScene.Factory.CreateWindow<InfoWindow>().Show();
             EngineHost.RunSeconds(0.5f);
 
-            Assert.Equal(2, Windows().WindowsCount);
+            Assert.Equal(2, GameScene.Windows.WindowsCount);
             Assert.Equal(new[] {"OpenWindow", "OpenWindow"}, EngineHost.TakeSounds());
             Assert.Equal(0.5f, GameScene.Fade.GetComponent<Image>().color.a, 3);
 
             GameScene.Fade.OnPointerClick(new PointerEventData(EventSystem.current));
             EngineHost.RunSeconds(0.5f);
-            Assert.Same(first.Instance, Windows().GetTop());
+            Assert.Same(first.Instance, GameScene.Windows.GetTop());
 
             first.Instance.transform.Find("CloseButton").GetComponent<Button>().onClick.Invoke();
             EngineHost.RunSeconds(0.5f);
-            Assert.Equal(0, Windows().WindowsCount);
+            Assert.Equal(0, GameScene.Windows.WindowsCount);
             Assert.True(first.Instance == null);
             Assert.Equal(new[] {"CloseWindow", "CloseWindow", "Tap"}, EngineHost.TakeSounds());
         }

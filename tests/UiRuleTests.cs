@@ -7,7 +7,6 @@ using PaperToss.Data;
 using PaperToss.Example;
 using PaperToss.Gameplay;
 using PaperToss.Objects;
-using strange.extensions.context.impl;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -129,9 +128,6 @@ namespace PaperToss.Tests
     /// </summary>
     public class WindowRuleTests : Game
     {
-        private static IWindowModel Model =>
-            ((MVCSContext) GameScene.WindowContext.context).injectionBinder.GetInstance<IWindowModel>();
-
         private static InfoWindow Show(float delay = 0, WindowFadeMode fadeMode = WindowFadeMode.Fade, bool blockInput = true, bool hideOnFadeClick = true)
         {
             var data = GameScene.Factory.CreateWindow<InfoWindow>();
@@ -149,24 +145,24 @@ namespace PaperToss.Tests
             Load();
             var first = Show();
             var second = Show();
-            Assert.Same(second, Model.GetTop());
+            Assert.Same(second, GameScene.Windows.GetTop());
 
-            Model.Hide(GameScene.Summary);
-            Model.Hide(first);
-            Assert.Equal(1, Model.WindowsCount);
-            Assert.Same(second, Model.GetTop());
-            Model.Hide<InfoWindow>();
-            Assert.Equal(0, Model.WindowsCount);
+            GameScene.Windows.Hide(GameScene.Summary);
+            GameScene.Windows.Hide(first);
+            Assert.Equal(1, GameScene.Windows.WindowsCount);
+            Assert.Same(second, GameScene.Windows.GetTop());
+            GameScene.Windows.Hide<InfoWindow>();
+            Assert.Equal(0, GameScene.Windows.WindowsCount);
 
             Show(0.5f);
-            Assert.Equal(0, Model.WindowsCount);
+            Assert.Equal(0, GameScene.Windows.WindowsCount);
             EngineHost.RunSeconds(0.2f);
-            Assert.Equal(1, Model.WindowsCount);
+            Assert.Equal(1, GameScene.Windows.WindowsCount);
             Show();
-            Model.Hide();
+            GameScene.Windows.Hide();
             EngineHost.RunSeconds(0.4f);
 
-            Assert.Equal(0, Model.WindowsCount);
+            Assert.Equal(0, GameScene.Windows.WindowsCount);
             Assert.False(GameScene.Fade.GetComponent<Image>().enabled);
         }
 
@@ -179,13 +175,13 @@ namespace PaperToss.Tests
             Show(fadeMode: WindowFadeMode.Full, blockInput: false, hideOnFadeClick: false);
             Assert.Equal((1f, false), (image.color.a, image.raycastTarget));
             GameScene.Fade.OnPointerClick(new PointerEventData(EventSystem.current));
-            Assert.Equal(1, Model.WindowsCount);
+            Assert.Equal(1, GameScene.Windows.WindowsCount);
 
             Show(fadeMode: WindowFadeMode.None);
             Assert.Equal((0f, true), (image.color.a, image.raycastTarget));
             GameScene.Fade.OnPointerClick(new PointerEventData(EventSystem.current));
 
-            Assert.Equal(1, Model.WindowsCount);
+            Assert.Equal(1, GameScene.Windows.WindowsCount);
         }
 
         [Fact]
@@ -197,7 +193,7 @@ namespace PaperToss.Tests
             data.Show();
 
             Assert.Null(data.Instance);
-            Assert.Equal(0, Model.WindowsCount);
+            Assert.Equal(0, GameScene.Windows.WindowsCount);
         }
     }
 

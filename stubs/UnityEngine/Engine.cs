@@ -173,7 +173,7 @@ namespace UnityEngine
             foreach (var invoke in invokes.ToArray().Where(i => i.time <= Time.time))
             {
                 invokes.Remove(invoke);
-                if (!invoke.owner.destroyed) FindMethod(invoke.owner.GetType(), invoke.method, 0)?.Invoke(invoke.owner, null);
+                Send(invoke.owner, invoke.method);
             }
 
             foreach (var coroutine in coroutines.ToArray().Where(c => c.IsDue(true))) coroutine.Step();

@@ -270,14 +270,15 @@ namespace UnityEngine
         /// </summary>
         internal static void Simulate(float deltaTime)
         {
-            var colliders = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled && Simulated(c)).ToList();
+            var bodies = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToDictionary(c => c, c => c.attachedRigidbody);
+            var colliders = bodies.Keys.Where(c => bodies[c] == null || bodies[c].simulated).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             var events = new List<(Collider2D self, Collider2D other, ContactPoint2D contact, bool trigger)>();
 
             foreach (var body in Object.FindObjectsOfType<Rigidbody2D>().Where(b => b.simulated))
             {
                 body.Integrate(deltaTime);
-                var circles = colliders.OfType<CircleCollider2D>().Where(c => c.attachedRigidbody == body).ToList();
+                var circles = colliders.OfType<CircleCollider2D>().Where(c => bodies[c] == body).ToList();
                 var move = body.velocity * deltaTime;
                 var steps = body.bodyType != RigidbodyType2D.Dynamic || circles.Count == 0
                     ? 1
@@ -287,7 +288,7 @@ namespace UnityEngine
                     body.position += move / steps;
                     if (body.bodyType != RigidbodyType2D.Dynamic) continue;
                     foreach (var circle in circles)
-                    foreach (var other in colliders.Where(c => c != circle && c.attachedRigidbody != body))
+                    foreach (var other in colliders.Where(c => c != circle && bodies[c] != body))
                         Resolve(body, circle, other, now, events);
                 }
 
@@ -338,12 +339,6 @@ namespace UnityEngine
 
         private static (Collider2D, Collider2D) Key(Collider2D a, Collider2D b) =>
             a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
-
-        private static bool Simulated(Collider2D collider)
-        {
-            var body = collider.attachedRigidbody;
-            return body == null || body.simulated;
-        }
 
         private static void SendAll(GameObject target, string message, object argument)
         {

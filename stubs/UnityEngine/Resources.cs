@@ -41,11 +41,10 @@ namespace UnityEngine
         /// Every asset of the type in the folder and its subfolders; "" means all of them.
         /// </summary>
         public static T[] LoadAll<T>(string path) where T : Object => Roots()
-            .Select(root => Path.Combine(root, path))
-            .Where(Directory.Exists)
-            .SelectMany(folder => Directory.EnumerateFiles(folder, "*", SearchOption.AllDirectories)
+            .Where(root => Directory.Exists(Path.Combine(root, path)))
+            .SelectMany(root => Directory.EnumerateFiles(Path.Combine(root, path), "*", SearchOption.AllDirectories)
                 .Where(file => extensions.Contains(Path.GetExtension(file)))
-                .Select(file => Path.GetRelativePath(Roots().First(root => file.StartsWith(root)), file)))
+                .Select(file => Path.GetRelativePath(root, file)))
             .OrderBy(file => file, StringComparer.Ordinal)
             .Select(file => Load(Path.ChangeExtension(file, null).Replace(Path.DirectorySeparatorChar, '/'), typeof(T)))
             .OfType<T>().ToArray();
