@@ -10,6 +10,7 @@ using strange.extensions.context.impl;
 using TapjoyUnity.Internal;
 using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 
@@ -90,6 +91,7 @@ namespace PaperToss.Example
             var camera = new GameObject("Main Camera") {tag = "MainCamera"};
             camera.transform.position = new Vector3(0, 0, -10);
             camera.AddComponent<Camera>().orthographicSize = 5;
+            new GameObject("EventSystem").AddComponent<EventSystem>();
 
             BuildWindowCanvas();
 
@@ -152,17 +154,19 @@ namespace PaperToss.Example
             var levelText = UiObject("LevelText", canvas, new Vector2(600, 120));
             levelText.transform.localPosition = new Vector3(0, 860);
             LevelLabel = levelText.AddComponent<TextMeshProUGUI>();
+            LevelLabel.raycastTarget = false;
             var label = levelText.AddComponent<LevelText>();
             Set(label, "text", LevelLabel);
             Set(label, "textTransform", levelText.transform);
 
             var ring = UiObject("AttemptsRing", canvas, new Vector2(200, 200));
             ring.transform.localPosition = new Vector3(0, 960);
-            ring.AddComponent<Image>();
+            ring.AddComponent<Image>().raycastTarget = false;
             Ring = (RectTransform) ring.transform;
             RingFills = new[] {Fill("FillRequired", ring), Fill("FillHitted", ring), Fill("FillThrowed", ring)};
             var ringText = UiObject("Text", ring, new Vector2(100, 100));
             RingText = ringText.AddComponent<TextMeshProUGUI>();
+            RingText.raycastTarget = false;
             var attempts = ring.AddComponent<AttemptsRing>();
             Set(attempts, "rectTransform", Ring);
             Set(attempts, "canvasRoot", rootCanvas);
@@ -174,18 +178,22 @@ namespace PaperToss.Example
 
             var stageEnded = UiObject("StageEndedScreen", canvas, new Vector2(WIDTH, HEIGHT));
             StageFlash = stageEnded.AddComponent<Image>();
-            var success = UiObject("SuccessLabel", stageEnded, new Vector2(600, 200));
+            StageFlash.raycastTarget = false;
+            var success = UiObject("SuccessLabel", stageEnded, new Vector2(600, 200)).AddComponent<Image>();
+            success.raycastTarget = false;
             var screen = stageEnded.AddComponent<StageEndedScreen>();
             Set(screen, "backShadow", StageFlash);
-            Set(screen, "successLabel", success.AddComponent<Image>());
+            Set(screen, "successLabel", success);
             Set(screen, "successLabelTranform", success.transform);
 
             var tutorial = UiObject("Tutorial", canvas, new Vector2(WIDTH, HEIGHT));
             tutorial.tag = "TutorialUi";
             var hand = UiObject("Hand", tutorial, new Vector2(160, 160)).AddComponent<Image>();
             hand.sprite = Resources.Load<Sprite>("Sprites/UI/hand");
+            hand.raycastTarget = false;
             var hint = UiObject("Hint", tutorial, new Vector2(600, 100)).AddComponent<TextMeshProUGUI>();
             hint.text = "Swipe up to throw!";
+            hint.raycastTarget = false;
             tutorial.AddComponent<Animation>().clip = Resources.Load<AnimationClip>("Animations/TutorialSwipe");
             Tutorial = tutorial.AddComponent<TutorialBehaviour>();
             Set(Tutorial, "tutorialComponents", new List<MaskableGraphic> {hand, hint});
@@ -195,6 +203,7 @@ namespace PaperToss.Example
         {
             var fill = UiObject(name, ring, new Vector2(200, 200)).AddComponent<Image>();
             fill.fillAmount = 0;
+            fill.raycastTarget = false;
             return fill;
         }
 

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Reflection;
 using CalsaLio.API;
+using CalsaLio.Windows.Windows;
 using DORNEREL.ScriptableVariables;
 using PaperToss.Example;
 using PaperToss.Gameplay;
@@ -160,6 +161,24 @@ namespace PaperToss.Tests
 
             Assert.Equal(250, ended.Single().movement.y);
             Assert.Equal(2, released.Count);
+        }
+
+        [Fact]
+        public void ASwipeOverABlockingWindowDoesNotThrowUntilTheWindowIsHidden()
+        {
+            var throws = Record(GameEvents.ThrowBall);
+            Load();
+            Tap();
+            GameScene.Factory.CreateWindow<InfoWindow>().Show();
+            EngineHost.RunSeconds(0.4f);
+
+            Swipe(540, 300, 540, 900, 3);
+            Assert.Empty(throws);
+            GameScene.Windows.HideTopWindow();
+            EngineHost.RunSeconds(0.4f);
+            Swipe(540, 300, 540, 900, 3);
+
+            Assert.Single(throws);
         }
     }
 
