@@ -284,13 +284,15 @@ namespace PaperToss.Tests
         }
 
         [Fact]
-        public void ARandomBinMovesAtLeastAThirdOfAUnitEachShotInsideItsRange()
+        public void ARandomBinMovesAtLeastAThirdOfAUnitEachShotInsideItsRangeAndReportsItsNewTarget()
         {
+            var targets = Record(GameEvents.UpdatedBasketTargetPos);
             LoadAt(5);
             var places = Enumerable.Range(0, 25).Select(_ =>
             {
                 GameEvents.StagePrepareNextShoot.Invoke();
                 EngineHost.RunSeconds(0.3f);
+                Assert.Equal((Vector2) GameObject.FindWithTag("Target").GetComponent<Collider2D>().bounds.center, (Vector2) targets.Last());
                 return (Vector2) Bin.transform.position;
             }).ToList();
 

@@ -14,11 +14,8 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset,
         Linear,
-        InSine,
         OutSine,
-        InQuad,
         OutQuad,
         InCubic,
         InExpo,
@@ -234,11 +231,8 @@ namespace DG.Tweening
             {
                 case Ease.Linear:
                     return t;
-                case Ease.InSine:
-                    return 1 - Mathf.Cos(t * Mathf.PI / 2);
                 case Ease.OutSine:
                     return Mathf.Sin(t * Mathf.PI / 2);
-                case Ease.InQuad:
                 case Ease.InFlash:
                     return t * t;
                 case Ease.InCubic:

@@ -38,7 +38,6 @@ namespace strange.extensions.context.impl
 
         public MVCSContext(MonoBehaviour view)
         {
-            contextView = view;
             injectionBinder = new InjectionBinder();
             injectionBinder.Bind<IInjectionBinder>().ToValue(injectionBinder);
             mediationBinder = new MediationBinder(injectionBinder);
@@ -47,7 +46,6 @@ namespace strange.extensions.context.impl
 
         internal static MVCSContext First => contexts.FirstOrDefault();
 
-        public MonoBehaviour contextView { get; }
         public IInjectionBinder injectionBinder { get; }
         public MediationBinder mediationBinder { get; }
         public CommandBinder commandBinder { get; }
@@ -77,10 +75,9 @@ namespace strange.extensions.context.impl
         internal static void Remove(IContext context) => contexts.Remove(context as MVCSContext);
     }
 
-    public class ContextView : MonoBehaviour, IView
+    public class ContextView : MonoBehaviour
     {
         public IContext context { get; set; }
-        public bool registeredWithContext { get; set; }
 
         protected virtual void OnDestroy() => MVCSContext.Remove(context);
     }

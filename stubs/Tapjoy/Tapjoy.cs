@@ -29,15 +29,11 @@ namespace TapjoyUnity.Internal.UnityCompat
         public SceneCompat(Scene scene, bool isValid, int buildIndex, string name, string path)
         {
             this.isValid = isValid;
-            this.buildIndex = buildIndex;
             this.name = name;
-            this.path = path;
         }
 
         public bool isValid { get; }
-        public int buildIndex { get; }
         public string name { get; }
-        public string path { get; }
     }
 
     /// <summary>

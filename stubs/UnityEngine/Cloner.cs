@@ -7,23 +7,17 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        internal static Object Instantiate(Object original, Transform parent, bool worldPositionStays, bool activate = true)
+        /// <summary>
+        /// The clone keeps its local placement under the parent, as every caller asks.
+        /// </summary>
+        internal static Object Instantiate(Object original, Transform parent, bool activate = true)
         {
             var source = original as GameObject ?? (original as Component)?.gameObject;
             if (source == null) return original.CloneMembers();
 
             var map = new Dictionary<Object, Object>();
             var clone = CloneTree(source, map);
-            if (worldPositionStays)
-            {
-                clone.transform.SetParent(parent, false);
-                clone.transform.position = source.transform.position;
-                clone.transform.rotation = source.transform.rotation;
-            }
-            else
-            {
-                clone.transform.SetParent(parent, false);
-            }
+            clone.transform.SetParent(parent, false);
 
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
             {

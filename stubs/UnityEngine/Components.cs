@@ -13,8 +13,7 @@ namespace UnityEngine
     public enum SpriteMaskInteraction
     {
         None,
-        VisibleInsideMask,
-        VisibleOutsideMask
+        VisibleInsideMask
     }
 
     public class SpriteRenderer : Renderer
@@ -53,12 +52,9 @@ namespace UnityEngine
         [field: SerializeField] public float volume { get; set; } = 1;
         [field: SerializeField] public bool loop { get; set; }
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
             if (clip == null) return;
-            isPlaying = true;
             played.Add(loop ? clip.name + " (loop)" : clip.name);
         }
 
@@ -66,27 +62,26 @@ namespace UnityEngine
         {
             if (oneShot != null) played.Add(oneShot.name);
         }
-
-        public void Stop() => isPlaying = false;
     }
 
+    /// <summary>
+    /// Draws nothing: playing and stopping have nothing to show.
+    /// </summary>
     public class ParticleSystem : Component
     {
-        [field: SerializeField] public bool isPlaying { get; private set; } = true;
+        public void Play()
+        {
+        }
 
-        public void Play() => isPlaying = true;
-
-        public void Stop() => isPlaying = false;
+        public void Stop()
+        {
+        }
     }
 
     public enum WrapMode
     {
         Default = 0,
-        Once = 1,
-        Clamp = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
+        Loop = 2
     }
 
     public class AnimationClip : Object
@@ -101,13 +96,9 @@ namespace UnityEngine
 
         internal AnimationState(AnimationClip clip)
         {
-            name = clip.name;
-            length = clip.length;
             wrapMode = clip.wrapMode;
         }
 
-        public string name { get; }
-        public float length { get; }
         public WrapMode wrapMode { get; set; }
         public float normalizedTime { get; set; }
     }
@@ -151,7 +142,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
 
         public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();

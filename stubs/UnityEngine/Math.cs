@@ -18,7 +18,6 @@ namespace UnityEngine
         public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 one => new Vector2(1, 1);
         public static Vector2 up => new Vector2(0, 1);
-        public static Vector2 down => new Vector2(0, -1);
         public static Vector2 right => new Vector2(1, 0);
         public static Vector2 left => new Vector2(-1, 0);
 
@@ -27,7 +26,6 @@ namespace UnityEngine
         public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 
         public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
-        public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
 
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
@@ -64,7 +62,6 @@ namespace UnityEngine
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
-        public static Vector3 left => new Vector3(-1, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
 
         public float sqrMagnitude => x * x + y * y + z * z;
@@ -74,7 +71,6 @@ namespace UnityEngine
         public void Normalize() => this = normalized;
 
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -196,8 +192,6 @@ namespace UnityEngine
         public static Color cyan => new Color(0, 1, 1);
         public static Color yellow => new Color(1, 0.92156863f, 0.015686275f);
 
-        public static Color Lerp(Color a, Color b, float t) => a + (b - a) * t;
-
         public static Color operator +(Color a, Color b) => new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
         public static Color operator -(Color a, Color b) => new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
         public static Color operator *(Color a, float d) => new Color(a.r * d, a.g * d, a.b * d, a.a * d);
@@ -216,8 +210,6 @@ namespace UnityEngine
         public const float Rad2Deg = 180f / PI;
 
         public static float Abs(float f) => Math.Abs(f);
-        public static int Abs(int i) => Math.Abs(i);
-        public static float Sign(float f) => f >= 0 ? 1 : -1;
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
         public static int Max(int a, int b) => a > b ? a : b;
@@ -229,7 +221,6 @@ namespace UnityEngine
         public static float Cos(float f) => (float) Math.Cos(f);
         public static float Asin(float f) => (float) Math.Asin(f);
         public static float Atan2(float y, float x) => (float) Math.Atan2(y, x);
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     }
 
     public static class Random
@@ -242,11 +233,6 @@ namespace UnityEngine
         /// Inclusive of both ends for floats, as the engine documents.
         /// </summary>
         public static float Range(float min, float max) => min + (float) random.NextDouble() * (max - min);
-
-        /// <summary>
-        /// The upper bound is exclusive for ints.
-        /// </summary>
-        public static int Range(int min, int max) => max > min ? random.Next(min, max) : min;
     }
 
     [Serializable]
@@ -265,8 +251,6 @@ namespace UnityEngine
             this.height = height;
         }
 
-        public Vector2 center => new Vector2(x + width / 2, y + height / 2);
-
         public bool Contains(Vector2 point) =>
             point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
     }
@@ -283,7 +267,5 @@ namespace UnityEngine
         }
 
         public Vector3 extents => size / 2;
-        public Vector3 min => center - extents;
-        public Vector3 max => center + extents;
     }
 }

@@ -46,11 +46,11 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
 
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
-            (T) Cloner.Instantiate(original, parent, worldPositionStays);
+            (T) Cloner.Instantiate(original, parent);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var clone = (T) Cloner.Instantiate(original, null, false, false);
+            var clone = (T) Cloner.Instantiate(original, null, false);
             var go = clone as GameObject ?? (clone as Component)?.gameObject;
             if (go != null)
             {
@@ -86,10 +86,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal readonly bool isAsset;
         private bool active = true;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -211,15 +207,11 @@ namespace UnityEngine
             set => gameObject.name = value;
         }
 
-        public bool CompareTag(string value) => gameObject.CompareTag(value);
-
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
 
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-
-        public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
 
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
     }
@@ -239,8 +231,6 @@ namespace UnityEngine
                 else if (enabledCalled) Engine.Disable(this);
             }
         }
-
-        public bool isActiveAndEnabled => m_Enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -258,8 +248,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(c => c.owner == this && c.methodName == methodName);
-
-        public void StopAllCoroutines() => Engine.StopCoroutines(c => c.owner == this);
 
         /// <summary>
         /// Calls the named method after delay seconds of scaled time.

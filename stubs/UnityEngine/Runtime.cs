@@ -14,8 +14,6 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.WriteLine(message);
 
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
 
         public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
@@ -43,13 +41,9 @@ namespace UnityEngine
             ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath))
             : new Dictionary<string, string>();
 
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var value) ? value : defaultValue;
 
         public static void SetString(string key, string value) => Values[key] = value;
-
-        public static void DeleteKey(string key) => Values.Remove(key);
 
         public static void Save()
         {
@@ -71,14 +65,11 @@ namespace UnityEngine
     {
         Began,
         Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
     }
@@ -86,9 +77,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Return = 13,
-        Escape = 27,
-        Space = 32
+        Escape = 27
     }
 
     /// <summary>

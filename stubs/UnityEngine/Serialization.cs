@@ -183,10 +183,7 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        public static string ToJson(object obj) => ToJson(obj, false);
-
-        public static string ToJson(object obj, bool prettyPrint) =>
-            Serializer.Write(obj)?.ToJsonString(new JsonSerializerOptions {WriteIndented = prettyPrint}) ?? string.Empty;
+        public static string ToJson(object obj) => Serializer.Write(obj)?.ToJsonString() ?? string.Empty;
 
         public static T FromJson<T>(string json)
         {

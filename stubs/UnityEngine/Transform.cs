@@ -103,8 +103,6 @@ namespace UnityEngine
             parent.children.Insert(Mathf.Max(0, System.Math.Min(index, parent.children.Count)), this);
         }
 
-        public int GetSiblingIndex() => parent == null ? 0 : parent.children.IndexOf(this);
-
         internal Transform ReplaceWith(Transform replacement)
         {
             replacement.gameObject = gameObject;

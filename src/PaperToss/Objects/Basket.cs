@@ -52,7 +52,7 @@ namespace PaperToss.Objects {
                     break;
                 case State.Ready:
                     SetAlpha(1);
-                    GameEvents.UpdatedBasketTargetPos.Invoke(HitTarget.bounds.center);
+                    GameEvents.UpdatedBasketTargetPos.Invoke(HitTarget.bounds.center - transform.position + newPos);
                     GameEvents.BasketReady.Invoke();
                     break;
             }
