@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using CalsaLio.Windows;
 using CalsaLio.Windows.Windows;
@@ -70,6 +71,18 @@ namespace PaperToss.Tests
             windForce.Set(-4);
 
             Assert.Equal((-0.65f, 3.54f, 60f), (GameScene.Wind.transform.localScale.x, end.localPosition.x, centre.localScale.x));
+
+            // Turned off and on again at the height of its sway, it sways from the base tilt again.
+            float Tilt() => GameScene.Wind.transform.localRotation.eulerAngles.z is var z && z > 180 ? z - 360 : z;
+            while (Tilt() < 1) EngineHost.RunFrames(1);
+            GameScene.Wind.enabled = false;
+            GameScene.Wind.enabled = true;
+            EngineHost.RunFrames(1);
+            Assert.InRange(Enumerable.Range(0, 60).Min(_ =>
+            {
+                EngineHost.RunFrames(1);
+                return Tilt();
+            }), -2.1f, -1.5f);
         }
 
         private static T Animated<T>(GameObject target, bool loop) where T : MonoAnimation
@@ -105,7 +118,7 @@ namespace PaperToss.Tests
         }
 
         [Fact]
-        public void ALoopingAnimationWrapsAndAFinishedOneStopsUntilRestarted()
+        public void ALoopingAnimationWrapsAndAFinishedOneStopsUntilRestartedOrEnabledToPlayOnStart()
         {
             Load();
             var looping = Animated<CanvasUiImageAnimation>(new GameObject("Looping").AddComponent<Image>().gameObject, true);
@@ -120,6 +133,13 @@ namespace PaperToss.Tests
             once.Restart();
             Assert.True(once.enabled);
             Assert.Equal(0, once.GetComponent<Image>().color.a, 3);
+
+            EngineHost.RunSeconds(1.3f);
+            typeof(MonoAnimation).GetField("playOnStart", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(once, true);
+            once.enabled = true;
+            EngineHost.RunSeconds(0.5f);
+            Assert.True(once.enabled);
+            Assert.InRange(once.GetComponent<Image>().color.a, 0.3f, 0.7f);
         }
     }
 

@@ -274,7 +274,7 @@ namespace PaperToss.Gameplay
 
 			foreach (var lBall in layingBalls)
 			{
-				// Skips balls already destroyed elsewhere; the list itself is not cleared here.
+				// Skips balls already destroyed elsewhere.
 				if (lBall.gameObject == null)
 					continue;
 				
@@ -283,6 +283,8 @@ namespace PaperToss.Gameplay
 
 				Destroy(lBall);
 			}
+
+			layingBalls.Clear();
 		}
 
 		private void OnRequestNewLayingBall(LayingBallProperties cfg)

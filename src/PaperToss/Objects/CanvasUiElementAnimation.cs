@@ -10,11 +10,12 @@ namespace PaperToss.Objects {
         private RectTransform rectTransform;
         private T value;
 
-        private void OnEnable() {
+        protected override void OnEnable() {
             value = GetComponent<T>();
             rectTransform = GetComponent<RectTransform>();
             // Applies the start pose at once so the element never shows its unanimated look.
             UpdateAnimation(0);
+            base.OnEnable();
         }
 
         public override void UpdateAnimation(float percentOfAnimCompleted) {

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace PaperToss.Objects {
     /// <summary>
-    /// Removes only this component, not its GameObject, when a stage map load is requested.
+    /// Removes its GameObject when a stage map load is requested.
     /// </summary>
     [DisallowMultipleComponent]
     public class DestroyOnRequestStageMapLoad : MonoBehaviour {
@@ -17,8 +17,7 @@ namespace PaperToss.Objects {
         }
 
         private void OnRequestStageMapLoad(StageConfig arg0) {
-            // Destroys this component; the GameObject stays.
-            Destroy(this);
+            Destroy(gameObject);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace PaperToss.Objects
 
         [SerializeField] public CanvasSpriteAnimationProperties config;
 
-        private void OnEnable()
+        protected virtual void OnEnable()
         {
             if (playOnStart) Restart();
         }

@@ -8,13 +8,13 @@ namespace PaperToss.Objects
         private SpriteRenderer spriteRenderer;
 
         /// <summary>
-        /// This hides the base OnEnable, so playOnStart does not apply here; the renderer is cached
-        /// and frame 0 is shown.
+        /// The renderer is cached and frame 0 is shown before the base applies playOnStart.
         /// </summary>
-        private void OnEnable()
+        protected override void OnEnable()
         {
             spriteRenderer = GetComponent<SpriteRenderer>();
             UpdateAnimation(0f);
+            base.OnEnable();
         }
 
         public override void UpdateAnimation(float percentOfAnimCompleted)

@@ -33,6 +33,7 @@ namespace PaperToss.UI
         [SerializeField] private Sprite pivot;
 
         private float shakeRotationZ;
+        private Tween shakeTween;
         private readonly float baseRotationZ = -2;
         private FloatVariable windFloatVariable;
         private bool hide = true;
@@ -119,7 +120,7 @@ namespace PaperToss.UI
             shakeRotationZ = 0.0f;
             // Tweens the offset from 0 to 4 and back, looping without end, so the total angle
             // sways between -2 and +2 degrees.
-            DOTween.To(() => shakeRotationZ, x => shakeRotationZ = x, -2 * baseRotationZ, ANIM_DURATION).SetEase(Ease.InOutBounce, 1.2f)
+            shakeTween = DOTween.To(() => shakeRotationZ, x => shakeRotationZ = x, -2 * baseRotationZ, ANIM_DURATION).SetEase(Ease.InOutBounce, 1.2f)
                 .SetLoops(-1).SetLoops(-1, LoopType.Yoyo);
 
             transform.name = "WindUi";
@@ -147,6 +148,7 @@ namespace PaperToss.UI
         
         private void OnDisable()
         {
+            shakeTween.Kill();
             WindForce.ValueChanged -= UpdateWindForceGfx;
             GameEvents.GameplayStarted.RemoveListener(TryShow);
             GameEvents.GameContinued.RemoveListener(UpdateVisibility);
