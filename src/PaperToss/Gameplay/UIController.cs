@@ -32,9 +32,9 @@ namespace PaperToss.Gameplay
 
         private void OnReboundParticleRequest(AssetTransform assetTransform)
         {
-            var remainingScore = Instantiate(Resources.Load<GameObject>("Prefabs/ParticleRebound"));
-            remainingScore.transform.position = assetTransform.pos;
-            remainingScore.transform.localRotation = assetTransform.rotation;
+            var reboundParticle = Instantiate(Resources.Load<GameObject>("Prefabs/ParticleRebound"));
+            reboundParticle.transform.position = assetTransform.pos;
+            reboundParticle.transform.localRotation = assetTransform.rotation;
         }
 
         public GameObject SpawnAsset(Vector3 pos, GameObject gameObject, bool canvasAsParent = false)

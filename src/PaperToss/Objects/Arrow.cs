@@ -54,9 +54,9 @@ namespace PaperToss.Objects
             Visible &= configEnable;
         }
 
-        private void OnUpdatedBasketTargetPos(Vector3 arg0)
+        private void OnUpdatedBasketTargetPos(Vector3 targetPos)
         {
-            basketTargetYPos = arg0.y;
+            basketTargetYPos = targetPos.y;
         }
 
         private void OnBallStateChanged(Ball.State newState)

@@ -290,16 +290,16 @@ namespace PaperToss.Objects {
             } else {
                 spriteAnim.StopAnimation(0);
                 if (other.contactCount == 0) return;
-                var r = other.GetContact(0);
-                var force = r.normalImpulse;
+                var contact = other.GetContact(0);
+                var force = contact.normalImpulse;
                 // A scored ball still stops spinning but no longer counts rebounds or spawns
                 // particles.
                 if (Scored) return;
                 if (body.velocity.magnitude > 0.15f && force >= 0.5f) {
                     // Angle points from the contact point to the ball centre, so particles face
                     // away from the surface.
-                    var angle = Mathf.Atan2(transform.position.y - r.point.y,
-                                    transform.position.x - r.point.x) *
+                    var angle = Mathf.Atan2(transform.position.y - contact.point.y,
+                                    transform.position.x - contact.point.x) *
                                 Mathf.Rad2Deg;
                     GameEvents.ReboundParticleRequest.Invoke(new AssetTransform(transform.position,
                         Quaternion.AngleAxis(angle, Vector3.forward)));

@@ -8,10 +8,10 @@ namespace PaperToss.Objects {
     /// </summary>
     public class CanvasUiElementAnimation<T> : MonoAnimation where T : Graphic {
         private RectTransform rectTransform;
-        private T value;
+        private T graphic;
 
         protected override void OnEnable() {
-            value = GetComponent<T>();
+            graphic = GetComponent<T>();
             rectTransform = GetComponent<RectTransform>();
             // Applies the start pose at once so the element never shows its unanimated look.
             UpdateAnimation(0);
@@ -19,9 +19,9 @@ namespace PaperToss.Objects {
         }
 
         public override void UpdateAnimation(float percentOfAnimCompleted) {
-            var t = value.color;
-            t.a = config.alphaAnimation.Evaluate(percentOfAnimCompleted);
-            value.color = t;
+            var color = graphic.color;
+            color.a = config.alphaAnimation.Evaluate(percentOfAnimCompleted);
+            graphic.color = color;
             rectTransform.localScale = Vector3.one * config.scaleAnimation.Evaluate(percentOfAnimCompleted);
             rectTransform.localRotation = Quaternion.Euler(Vector3.forward
                                                            * config.zRotationAnimation.Evaluate(

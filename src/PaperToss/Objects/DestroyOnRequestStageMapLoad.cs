@@ -16,7 +16,7 @@ namespace PaperToss.Objects {
             GameEvents.RequestStageMapLoad.RemoveListener(OnRequestStageMapLoad);
         }
 
-        private void OnRequestStageMapLoad(StageConfig arg0) {
+        private void OnRequestStageMapLoad(StageConfig cfg) {
             Destroy(gameObject);
         }
     }

@@ -42,15 +42,15 @@ namespace CalsaLio.Windows.Factory
 
                 // The key is the runtime type, so CreateWindow<T> finds a prefab only when T
                 // equals it exactly, not a base type.
-                var windoge = prefab.GetType();
+                var windowType = prefab.GetType();
 
-                if (prefabTypeMap.ContainsKey(windoge))
+                if (prefabTypeMap.ContainsKey(windowType))
                 {
-                    Debug.LogErrorFormat("[Windows] Window prefab of type: '{0}' already cached. Check for duplicates.", windoge);
+                    Debug.LogErrorFormat("[Windows] Window prefab of type: '{0}' already cached. Check for duplicates.", windowType);
                 }
                 else
                 {
-                    prefabTypeMap.Add(windoge, prefab);
+                    prefabTypeMap.Add(windowType, prefab);
                 }
             }
         }
