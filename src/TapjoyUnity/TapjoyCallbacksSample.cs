@@ -9,9 +9,7 @@ namespace TapjoyUnity
 	{
 		public override string GetFyberUserId ()
 		{
-			string fyberUserId = string.Empty;
-
-			return fyberUserId;
+			return string.Empty;
 		}
 	}
 }

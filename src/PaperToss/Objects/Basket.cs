@@ -122,7 +122,7 @@ namespace PaperToss.Objects {
             body.DOMoveX(newPos.x, 0.25f).SetEase(Ease.OutBack, 1.3f);
             body.DOMoveY(newPos.y, 0);
             shadow.transform.localPosition = newPos.y * Vector3.up + transform.localPosition.x * Vector3.right +
-                                             (Vector3) shadowProperties.offset;
+                                             shadowProperties.offset;
         }
 
         private void GenerateNewPos() {

@@ -120,9 +120,9 @@ namespace PaperToss.UI
             // animating or staggering.
             var initial = state.throwed == 0;
 
-            DOTween.To(() => fillRequiredImage.fillAmount, x => fillRequiredImage.fillAmount = x, ((float)state.throwed + ((float)state.required - state.hitted)) / (float)state.allThrows, initial ? 0f : VALUE_CHANGE_DURATION).SetDelay(0f).SetEase(Ease.OutBack, 1.2f);
-            DOTween.To(() => fillHittedImage.fillAmount, x => fillHittedImage.fillAmount = x, (float)state.throwed / (float)state.allThrows, initial ? 0f : VALUE_CHANGE_DURATION).SetDelay(initial ? 0 : VALUE_CHANGE_DELAY).SetEase(Ease.OutBack, 1.2f);
-            DOTween.To(() => fillThrowedImage.fillAmount, x => fillThrowedImage.fillAmount = x, ((float)state.throwed - (float)state.hitted) / (float)state.allThrows, initial ? 0f : VALUE_CHANGE_DURATION).SetDelay(initial ? 0 : 0.2f).SetEase(Ease.OutBack, 1.2f);
+            DOTween.To(() => fillRequiredImage.fillAmount, x => fillRequiredImage.fillAmount = x, ((float)state.throwed + (state.required - state.hitted)) / state.allThrows, initial ? 0f : VALUE_CHANGE_DURATION).SetDelay(0f).SetEase(Ease.OutBack, 1.2f);
+            DOTween.To(() => fillHittedImage.fillAmount, x => fillHittedImage.fillAmount = x, (float)state.throwed / state.allThrows, initial ? 0f : VALUE_CHANGE_DURATION).SetDelay(initial ? 0 : VALUE_CHANGE_DELAY).SetEase(Ease.OutBack, 1.2f);
+            DOTween.To(() => fillThrowedImage.fillAmount, x => fillThrowedImage.fillAmount = x, ((float)state.throwed - state.hitted) / state.allThrows, initial ? 0f : VALUE_CHANGE_DURATION).SetDelay(initial ? 0 : 0.2f).SetEase(Ease.OutBack, 1.2f);
 
             // Shows the throws left, not the hits.
             UpdateText(state.allThrows - state.throwed);

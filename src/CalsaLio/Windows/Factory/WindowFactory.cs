@@ -86,8 +86,7 @@ namespace CalsaLio.Windows.Factory
                 Debug.LogErrorFormat("[Windows] Window prefab of type: '{0}' not found.", type);
             }
 
-            var windowFactoryData = new WindowFactoryData<T>(windowInstance, windowModel);
-            return windowFactoryData;
+            return new WindowFactoryData<T>(windowInstance, windowModel);
         }
     }
 }
