@@ -29,8 +29,8 @@ namespace PaperToss.Gameplay
         /// Cached so repeated throws and stages reuse one yield object. The 0.2 s pause keeps touch
         /// off between throws, and the 1.7 s pause runs before the next stage loads.
         /// </summary>
-        private readonly WaitForSeconds nextShootWait = new WaitForSeconds(0.2f);
-        private readonly WaitForSeconds nextStageWait = new WaitForSeconds(1.7f);
+        private readonly WaitForSeconds nextShootWait = new WaitForSeconds(Game.NEXT_SHOOT_DELAY);
+        private readonly WaitForSeconds nextStageWait = new WaitForSeconds(Game.NEXT_STAGE_DELAY);
         private int LvlConfigId
         {
             get => SaveController.GetCurrentLevel();

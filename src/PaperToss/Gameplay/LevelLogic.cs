@@ -65,9 +65,9 @@ namespace PaperToss.Gameplay
         {
             // Level configs repeat every ten levels: level 13 uses orderNumber 3, level 20 uses
             // 10. First throws if no config has that number.
-            int nr = SaveController.GetCurrentLevel() % 10 == 0 ? 10 : SaveController.GetCurrentLevel() % 10;
+            int nr = SaveController.GetCurrentLevel() % Game.LEVELS_AMOUNT == 0 ? Game.LEVELS_AMOUNT : SaveController.GetCurrentLevel() % Game.LEVELS_AMOUNT;
 
-            config = Resources.LoadAll<LevelConfig>("Configs/Levels")
+            config = Resources.LoadAll<LevelConfig>(AssetsFolders.LEVELS)
                 .First(cfg => cfg.orderNumber == nr);
 
             if (config.musicPath != null)
@@ -121,7 +121,7 @@ namespace PaperToss.Gameplay
             GameEvents.SpawnNewBallToThrow.Invoke(CurrentStageConfig);
             float windForce = CurrentLogicProperties.windActive ? UnityEngine.Random.Range(CurrentLogicProperties.minWindForce, CurrentLogicProperties.maxWindForce) : 0f;
             // Truncates toward zero to a 0.5 step: 2.7 gives 2.5 and -1.3 gives -1.0.
-            windForce = windForce - (windForce % 0.5f);
+            windForce = windForce - (windForce % Game.WIND_STEP_SIZE);
             windValue.Set(windForce);
         }
 
@@ -172,7 +172,7 @@ namespace PaperToss.Gameplay
             // Counted before the checks, so this throw is included in ended and hits.
             curStageThrowData.ended++;
             
-            HSingleton<AudioController>.Instance.PlaySound(scored? "Sfx/papertoss-score": "Sfx/papertoss-miss");
+            HSingleton<AudioController>.Instance.PlaySound(scored? AssetsPaths.SCORED_SOUND: AssetsPaths.MISS_SOUND);
             
             if (scored)
             {
@@ -207,7 +207,7 @@ namespace PaperToss.Gameplay
             {
                 // Touch stays enabled and no next shot is prepared. Play resumes only through
                 // OnGameContinue, which restarts the stage.
-                HSingleton<AudioController>.Instance.PlaySound("Sfx/Quest_Game_Alert_Achievement_Weapon_Upgrade_Bell_Reward_2_No_Metal");
+                HSingleton<AudioController>.Instance.PlaySound(AssetsPaths.LOSED_SOUND);
                 HSingleton<GameplayController>.Instance.GameLosed = true;
                 HApi.Gameplay.LoseGame();
             }

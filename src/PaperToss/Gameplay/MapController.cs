@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using PaperToss.Configs;
+using PaperToss.Consts;
 using PaperToss.Objects;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -16,15 +17,15 @@ namespace PaperToss.Gameplay
 		/// Static, so the queue is shared by every MapController and survives a map reload; holds
 		/// at most five entries because AddLayingBallConfig drops the oldest once five are queued.
 		/// </summary>
-		private static readonly Queue<LayingBallProperties> layingBallsCfg = new Queue<LayingBallProperties>(5);
+		private static readonly Queue<LayingBallProperties> layingBallsCfg = new Queue<LayingBallProperties>(Game.STORED_LAYING_BALLS_POS);
 		private readonly List<GameObject> layingBalls = new List<GameObject>(5);
 
 		/// <summary>
 		/// Looked up by name on every access, so it throws if no "ActiveObjects" object exists;
 		/// AddEmptyObjects creates it during a map load.
 		/// </summary>
-		private Transform ActiveObjects => GameObject.Find("ActiveObjects").transform;
-		private Transform BackgroundObjects => GameObject.Find("BgObjects").transform;
+		private Transform ActiveObjects => GameObject.Find(Prefabs.ACTIVE_OBJECTS).transform;
+		private Transform BackgroundObjects => GameObject.Find(Prefabs.BG_OBJECTS).transform;
 
 		private void OnEnable()
 		{
@@ -60,12 +61,12 @@ namespace PaperToss.Gameplay
 		/// </summary>
 		private void OnSpawnNewBallToThrow(StageConfig cfg)
 		{
-			var ballObject = GameObject.FindWithTag("Ball");
+			var ballObject = GameObject.FindWithTag(Tags.BALL);
 			var ball = ballObject == null ? null : ballObject.GetComponent<Ball>();
 
 			if (ball == null)
 			{
-				var newBall = Instantiate(Resources.Load<GameObject>("Prefabs/ball"));
+				var newBall = Instantiate(Resources.Load<GameObject>(PrefabPath.BALL));
 				newBall.transform.SetParent(gameObject.transform);
 				ball = newBall.GetComponent<Ball>();
 			}
@@ -100,22 +101,22 @@ namespace PaperToss.Gameplay
 		/// </summary>
 		public void AddEmptyObjects()
 		{
-			var background = GameObject.FindGameObjectWithTag("Background");
-			var enviroMask = GameObject.FindGameObjectWithTag("EnviroMask");
-			var bgObjects = GameObject.Find("BgObjects");
-			var activeObjects = GameObject.Find("ActiveObjects");
+			var background = GameObject.FindGameObjectWithTag(Tags.BACKGROUND);
+			var enviroMask = GameObject.FindGameObjectWithTag(Tags.ENVIRO_MASK);
+			var bgObjects = GameObject.Find(Prefabs.BG_OBJECTS);
+			var activeObjects = GameObject.Find(Prefabs.ACTIVE_OBJECTS);
 
 			if (background == null)
 			{
-				background = new GameObject("Background") {tag = "Background"};
+				background = new GameObject("Background") {tag = Tags.BACKGROUND};
 				background.transform.parent = transform;
 				var rend = background.AddComponent<SpriteRenderer>();
-				rend.sortingLayerName = "BG";
+				rend.sortingLayerName = SortingLayers.BACKGROUND;
 			}
 
 			if (enviroMask == null)
 			{
-				enviroMask = new GameObject("EnviroMask") {tag = "EnviroMask"};
+				enviroMask = new GameObject("EnviroMask") {tag = Tags.ENVIRO_MASK};
 				enviroMask.transform.parent = transform;
 
 				enviroMask.AddComponent<SpriteRenderer>();
@@ -124,14 +125,14 @@ namespace PaperToss.Gameplay
 
 			if (bgObjects == null)
 			{
-				bgObjects = new GameObject("BgObjects");
+				bgObjects = new GameObject(Prefabs.BG_OBJECTS);
 				bgObjects.transform.parent = transform;
 				bgObjects.transform.localPosition = Vector3.zero;
 			}
 
 			if (activeObjects == null)
 			{
-				activeObjects = new GameObject("ActiveObjects");
+				activeObjects = new GameObject(Prefabs.ACTIVE_OBJECTS);
 				activeObjects.transform.parent = transform;
 				activeObjects.transform.localPosition = Vector3.zero;
 			}
@@ -148,7 +149,7 @@ namespace PaperToss.Gameplay
 
 			// Nothing to unload before the first load has created BgObjects; BackgroundObjects
 			// would throw without this check.
-			if (GameObject.Find("BgObjects") == null)
+			if (GameObject.Find(Prefabs.BG_OBJECTS) == null)
 				return;
 
 			for (var i = BackgroundObjects.childCount - 1; i >= 0; i--)
@@ -188,7 +189,7 @@ namespace PaperToss.Gameplay
 			{
 				var colVertex = new[] {kc.startPos, kc.endPos};
 
-				var killer = new GameObject("Killer") {tag = "Killer"};
+				var killer = new GameObject("Killer") {tag = Tags.KILLER};
 				killer.transform.SetParent(BackgroundObjects);
 				killer.transform.localPosition = Vector3.zero;
 
@@ -204,7 +205,7 @@ namespace PaperToss.Gameplay
 
 			foreach (var pc in stageConfig.placeholderCollisions)
 			{
-				var placeholder = new GameObject("Placeholder") {tag = "Placeholder"};
+				var placeholder = new GameObject("Placeholder") {tag = Tags.PLACEHOLDER};
 				placeholder.transform.SetParent(BackgroundObjects);
 				placeholder.transform.localPosition = Vector3.zero;
 
@@ -220,7 +221,7 @@ namespace PaperToss.Gameplay
 
 		private void PrepareBackground()
 		{
-			var bgs = GameObject.FindGameObjectsWithTag("Background");
+			var bgs = GameObject.FindGameObjectsWithTag(Tags.BACKGROUND);
 			var bgSprite = Resources.Load<Sprite>(stageConfig.backgroundPath);
 
 			foreach (var bg in bgs)
@@ -232,7 +233,7 @@ namespace PaperToss.Gameplay
 
 			// When hasMask is false the mask is hidden by scaling it to zero, not by disabling it,
 			// so a later stage with a mask must set its scale again, as the branch above does.
-			var enviroMask = GameObject.FindGameObjectWithTag("EnviroMask");
+			var enviroMask = GameObject.FindGameObjectWithTag(Tags.ENVIRO_MASK);
 			if (stageConfig.hasMask)
 			{
 				var maskSprite = Resources.Load<Sprite>(stageConfig.maskPath);
@@ -241,8 +242,8 @@ namespace PaperToss.Gameplay
 				// below limits it to the mask shape so that part is drawn on the "Ball" layer
 				// above the ball.
 				renderer.sprite = bgSprite;
-				renderer.sortingLayerName = "Ball";
-				renderer.sortingOrder = 2;
+				renderer.sortingLayerName = SortingLayers.BALL;
+				renderer.sortingOrder = SortingOrders.BACKGROUND_MASK;
 				renderer.maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
 				enviroMask.GetComponent<SpriteMask>().sprite = maskSprite;
 				enviroMask.transform.localScale = Vector3.one * stageConfig.backgroundScale;
@@ -289,7 +290,7 @@ namespace PaperToss.Gameplay
 
 		private void OnRequestNewLayingBall(LayingBallProperties cfg)
 		{
-			var newBall = Instantiate(Resources.Load<GameObject>("Prefabs/layingBall"), ActiveObjects.transform);
+			var newBall = Instantiate(Resources.Load<GameObject>(PrefabPath.LAYING_BALL), ActiveObjects.transform);
 			layingBalls.Add(newBall);
 			layingBalls.Last().GetComponent<LayingBall>().Prepare(cfg);
 		}
@@ -298,7 +299,7 @@ namespace PaperToss.Gameplay
 		{
 			// With replace, the oldest entry is dropped even when the new config then fails
 			// validation. Dequeue on an empty queue throws, so replace needs at least one entry.
-			if (replace || layingBallsCfg.Count >= 5)
+			if (replace || layingBallsCfg.Count >= Game.STORED_LAYING_BALLS_POS)
 				layingBallsCfg.Dequeue();
 
 			if (ValidateLayingBallConfig(newConfig))
@@ -317,10 +318,10 @@ namespace PaperToss.Gameplay
 			if (!string.IsNullOrEmpty(stageConfig.basketPrefabPath))
 				return (GameObject) Instantiate(Resources.Load(stageConfig.basketPrefabPath), ActiveObjects);
 
-			var basketBack = GameObject.FindGameObjectWithTag("Basket");
+			var basketBack = GameObject.FindGameObjectWithTag(Tags.BASKET);
 			if (basketBack == null)
 			{
-				basketBack = new GameObject("BasketBack");
+				basketBack = new GameObject(Prefabs.BASKET_BACK);
 				basketBack.AddComponent<Basket>();
 				basketBack.transform.SetParent(ActiveObjects);
 			}
@@ -351,11 +352,11 @@ namespace PaperToss.Gameplay
 		/// </summary>
 		public void RemoveBasket()
 		{
-			var basketBack = GameObject.FindGameObjectWithTag("Basket");
+			var basketBack = GameObject.FindGameObjectWithTag(Tags.BASKET);
 			if (basketBack != null)
 			{
-				var basketBackTarget = GameObject.FindGameObjectWithTag("Target");
-				var basketShadow = GameObject.FindGameObjectWithTag("BasketShadow");
+				var basketBackTarget = GameObject.FindGameObjectWithTag(Tags.TARGET);
+				var basketShadow = GameObject.FindGameObjectWithTag(Tags.BASKET_SHADOW);
 
 				if (basketBackTarget)
 					Destroy(basketBackTarget);

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Linq;
 using System.Text;
 using CalsaLio.Utils;
+using PaperToss.Consts;
 using PaperToss.Data;
 using PaperToss.UI;
 using UnityEngine;
@@ -15,7 +16,7 @@ namespace PaperToss.Gameplay
         
         private void HideStartUi()
         {
-            GameObject.FindGameObjectsWithTag("TutorialUi").ToList().ForEach(go => { go.SetActive(false); });
+            GameObject.FindGameObjectsWithTag(Tags.TUTORIAL_ELEMENT).ToList().ForEach(go => { go.SetActive(false); });
         }
 
         private void OnEnable()
@@ -32,7 +33,7 @@ namespace PaperToss.Gameplay
 
         private void OnReboundParticleRequest(AssetTransform assetTransform)
         {
-            var reboundParticle = Instantiate(Resources.Load<GameObject>("Prefabs/ParticleRebound"));
+            var reboundParticle = Instantiate(Resources.Load<GameObject>(PrefabPath.REBOUND_PARTICLE));
             reboundParticle.transform.position = assetTransform.pos;
             reboundParticle.transform.localRotation = assetTransform.rotation;
         }
@@ -41,7 +42,7 @@ namespace PaperToss.Gameplay
         {
             if (canvasAsParent)
             {
-                var canvas = GameObject.FindWithTag("GameplayCanvas");
+                var canvas = GameObject.FindWithTag(Tags.GAMEPLAY_CANVAS);
                 return Instantiate(gameObject, canvas.transform);
             }
             

@@ -2,6 +2,7 @@ using DG.Tweening;
 using CalsaLio.Utils;
 using DORNEREL.ScriptableVariables;
 using PaperToss.Configs;
+using PaperToss.Consts;
 using PaperToss.Gameplay;
 using PaperToss.Utils;
 using UnityEngine;
@@ -85,7 +86,7 @@ namespace PaperToss.Objects {
         private bool Colliding {
             set {
                 collider.enabled = value;
-                renderer.sortingOrder = value ? 0 : 3;
+                renderer.sortingOrder = value ? SortingOrders.BALL_FLYING_DOWN : SortingOrders.BALL_FLYING_UP;
             }
         }
 
@@ -160,7 +161,7 @@ namespace PaperToss.Objects {
                     // computed in Throw.
                     body.AddForce(throwVector2 * mass, ForceMode2D.Impulse);
                     spriteAnim.PlayAnimation(0);
-                    HSingleton<AudioController>.Instance.PlaySound("Sfx/VibrantGameBallTouch1");
+                    HSingleton<AudioController>.Instance.PlaySound(AssetsPaths.THROW_SOUND);
                     trailRenderer.emitting = trailEnabled;
                     break;
                 case State.FlyingDown:
@@ -253,7 +254,7 @@ namespace PaperToss.Objects {
         public void SetReadyForShoot() {
             SwitchState(State.Prepare);
             // Starts 2 units below ReadyPos and bounces up over 0.1 s before becoming shootable.
-            transform.position = ReadyPos + Vector3.down * 2;
+            transform.position = ReadyPos + Vector3.down * MOVEMENT_MODIFIER_FOR_PREPARE;
             transform.DOMoveY(ReadyPos.y, PREPARE_TO_READY_DURATION).SetEase(Ease.InBounce).OnComplete(() => {
                 SwitchState(State.ReadyForShoot);
                 renderer.color = waitColor;
@@ -275,14 +276,14 @@ namespace PaperToss.Objects {
 
         private void OnTriggerEnter2D(Collider2D other) {
             // Once the target trigger is hit, Scored stays true until ResetValues.
-            Scored |= other.gameObject.CompareTag("Target");
-            if (other.gameObject.CompareTag("Killer") || Scored) {
+            Scored |= other.gameObject.CompareTag(Tags.TARGET);
+            if (other.gameObject.CompareTag(Tags.KILLER) || Scored) {
                 SwitchState(State.ThrowEnded);
             }
         }
 
         private void OnCollisionEnter2D(Collision2D other) {
-            if (other.gameObject.CompareTag("Floor")) {
+            if (other.gameObject.CompareTag(Tags.FLOOR)) {
                 reboundsFromFloor++;
                 spriteAnim.StopAnimation(0);
                 // The first floor bounce is allowed; the second ends the throw.
@@ -295,7 +296,7 @@ namespace PaperToss.Objects {
                 // A scored ball still stops spinning but no longer counts rebounds or spawns
                 // particles.
                 if (Scored) return;
-                if (body.velocity.magnitude > 0.15f && force >= 0.5f) {
+                if (body.velocity.magnitude > 0.15f && force >= MINIMUM_FORCE_OF_REBOUND) {
                     // Angle points from the contact point to the ball centre, so particles face
                     // away from the surface.
                     var angle = Mathf.Atan2(transform.position.y - contact.point.y,
@@ -372,7 +373,7 @@ namespace PaperToss.Objects {
 
         private void OnSwipeEnded(MovementData movement) {
             if (HSingleton<GameplayController>.Instance.GameLosed) return;
-            var basket = GameObject.FindWithTag("Basket").GetComponent<Basket>();
+            var basket = GameObject.FindWithTag(Tags.BASKET).GetComponent<Basket>();
             // Projects the swipe end through the ball start onto the bin target's height.
             var destPoint = Math.CalculateRay(Camera.main.ScreenToWorldPoint(movement.EndPos), BasePos,
                 basket.HitTarget.bounds.center.y);
@@ -382,7 +383,7 @@ namespace PaperToss.Objects {
             // Near misses between min and max distance are pulled 75% toward the bin centre; e.g.
             // 0.4 off becomes 0.1 off. Closer or farther throws are left alone.
             if (Mathf.Abs(xDif) <= maxDiffToCorrectThrow && Mathf.Abs(xDif) >= minDiffToCorrectThrow) {
-                destPoint.x += xDif * 0.75f;
+                destPoint.x += xDif * Game.BALL_CORRECTION_PERCENTAGE;
             }
 
             GameEvents.ThrowBall.Invoke(destPoint);

@@ -1,5 +1,6 @@
 using DG.Tweening;
 using CalsaLio.Utils;
+using PaperToss.Consts;
 using PaperToss.Data;
 using PaperToss.Gameplay;
 using UnityEngine;
@@ -63,15 +64,15 @@ namespace PaperToss.Objects {
         /// renderers created here.
         /// </summary>
         public void ConfigurePrefab() {
-            shadow = new GameObject("BasketShadow") {tag = "BasketShadow"};
+            shadow = new GameObject(Prefabs.BASKET_SHADOW) {tag = Tags.BASKET_SHADOW};
             shadowSpriteRenderer = shadow.AddComponent<SpriteRenderer>();
             shadow.transform.SetParent(transform.parent);
             shadow.transform.localPosition = transform.localPosition;
             shadow.transform.localScale = transform.localScale * shadowProperties.scaleMultiplier;
             shadowSpriteRenderer.sprite = shadowSprite;
-            shadowSpriteRenderer.sortingOrder = 1;
-            shadowSpriteRenderer.sortingLayerName = "BG";
-            var targetObject = transform.Find("BasketTarget").gameObject;
+            shadowSpriteRenderer.sortingOrder = SortingOrders.BASKET_SHADOW;
+            shadowSpriteRenderer.sortingLayerName = SortingLayers.BACKGROUND;
+            var targetObject = transform.Find(Prefabs.BASKET_TARGET).gameObject;
             spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
             targetSpriteRenderer = targetObject.GetComponent<SpriteRenderer>();
             HitTarget = targetObject.GetComponent<EdgeCollider2D>();
@@ -147,7 +148,7 @@ namespace PaperToss.Objects {
         }
 
         private void OnEnable() {
-            gameObject.tag = "Basket";
+            gameObject.tag = Tags.BASKET;
             body = GetComponent<Rigidbody2D>();
             if (body == null) {
                 // A dynamic body of mass 3.6 is added when the prefab has none.
@@ -163,7 +164,7 @@ namespace PaperToss.Objects {
         private void OnBallHit(bool scored) {
             if (!scored) return;
             HSingleton<UIController>.Instance.SpawnAsset(HitTarget.bounds.center,
-                Resources.Load<GameObject>("Prefabs/scoreOneParticle"));
+                Resources.Load<GameObject>(PrefabPath.SCORE_ONE_PARTICLE));
         }
 
         private void OnDisable() {

@@ -1,3 +1,4 @@
+using PaperToss.Consts;
 using UnityEngine;
 
 namespace PaperToss.Objects {
@@ -6,7 +7,7 @@ namespace PaperToss.Objects {
         private const float SIZE_LENGTH = 15;
 
         private void Start() {
-            gameObject.tag = "Floor";
+            gameObject.tag = Tags.FLOOR;
         }
 
         /// <summary>

@@ -1,10 +1,11 @@
+using PaperToss.Consts;
 using UnityEngine;
 
 namespace PaperToss.Objects {
     [DisallowMultipleComponent]
     public class KillerCollision : MonoBehaviour {
         private void Start() {
-            gameObject.tag = "Killer";
+            gameObject.tag = Tags.KILLER;
         }
 
         /// <summary>

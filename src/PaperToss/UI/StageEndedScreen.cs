@@ -1,4 +1,5 @@
 using CalsaLio.Utils;
+using PaperToss.Consts;
 using PaperToss.Gameplay;
 using DG.Tweening;
 using UnityEngine;
@@ -37,7 +38,7 @@ namespace PaperToss.UI
         private void OnStageCompleted()
         {
 
-			HSingleton<AudioController>.Instance.PlaySound("Sfx/Vibrant_Game__Postive_Achievement_2");
+			HSingleton<AudioController>.Instance.PlaySound(AssetsPaths.STAGE_ENDED_SOUND);
             var seq = DOTween.Sequence();
             seq.Append(DOTween.To(() => backShadow.color, x => backShadow.color = x, Color.white, 0.25f).SetEase(Ease.InCubic)
                        .OnStart(Reset));

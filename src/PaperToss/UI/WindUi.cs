@@ -1,5 +1,6 @@
 using UnityEngine;
 using PaperToss.Configs;
+using PaperToss.Consts;
 using PaperToss.Gameplay;
 using DORNEREL.ScriptableVariables;
 using DG.Tweening;
@@ -123,13 +124,13 @@ namespace PaperToss.UI
             shakeTween = DOTween.To(() => shakeRotationZ, x => shakeRotationZ = x, -2 * baseRotationZ, ANIM_DURATION).SetEase(Ease.InOutBounce, 1.2f)
                 .SetLoops(-1).SetLoops(-1, LoopType.Yoyo);
 
-            transform.name = "WindUi";
+            transform.name = Prefabs.WIND_UI;
             
             var sprRender = (gameObject.GetComponent<SpriteRenderer>() == null)
                 ? gameObject.AddComponent<SpriteRenderer>()
                 : gameObject.GetComponent<SpriteRenderer>();
 
-            sprRender.sortingLayerName = "Overlay";
+            sprRender.sortingLayerName = SortingLayers.OVERLAY;
             sprRender.sprite = pivot;
 
             transform.localScale = new Vector3(1, 1, 1) * SCALE;
