@@ -38,15 +38,15 @@ namespace PaperToss.Gameplay
             reboundParticle.transform.localRotation = assetTransform.rotation;
         }
 
-        public GameObject SpawnAsset(Vector3 pos, GameObject gameObject, bool canvasAsParent = false)
+        public GameObject SpawnAsset(Vector3 pos, GameObject prefab, bool canvasAsParent = false)
         {
             if (canvasAsParent)
             {
                 var canvas = GameObject.FindWithTag(Tags.GAMEPLAY_CANVAS);
-                return Instantiate(gameObject, canvas.transform);
+                return Instantiate(prefab, canvas.transform);
             }
             
-            return Instantiate(gameObject, pos, Quaternion.identity);
+            return Instantiate(prefab, pos, Quaternion.identity);
         }
 
         private void DisableSummaryWindow()

@@ -50,9 +50,9 @@ namespace PaperToss.UI
 			var scaleFactor = canvasRectTransform.rect.height / Screen.height;
             // Pixels the safe area leaves uncovered at the top of the screen in Unity's
             // bottom-origin coordinates.
-            var bottomPixels = Screen.height - Screen.safeArea.y - Screen.safeArea.height;
+            var topPixels = Screen.height - Screen.safeArea.y - Screen.safeArea.height;
 
-            var positionY = bottomPixels * scaleFactor + BASIC_VALUE;
+            var positionY = topPixels * scaleFactor + BASIC_VALUE;
             rectTransform.anchoredPosition = rectTransform.anchoredPosition.Modify(y: -positionY);
             
             GameEvents.StageStarted.AddListener(OnStageStarted);

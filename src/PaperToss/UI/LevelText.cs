@@ -23,12 +23,12 @@ namespace PaperToss.UI
 			
             var canvasRectTransform = GetComponentInParent<Canvas>().GetComponent<RectTransform>();
             var scaleFactor = canvasRectTransform.rect.height / Screen.height;
-            var bottomPixels = Screen.height - Screen.safeArea.y - Screen.safeArea.height;
+            var topPixels = Screen.height - Screen.safeArea.y - Screen.safeArea.height;
 			
             // Shifted only on devices with a top inset; otherwise the layout position is kept.
-            if( bottomPixels > 0f)
+            if( topPixels > 0f)
             {
-                var positionY = bottomPixels * scaleFactor + SHIFT_VALUE;
+                var positionY = topPixels * scaleFactor + SHIFT_VALUE;
 				textTransform.anchoredPosition = textTransform.anchoredPosition.Modify(y: -positionY);
             }
 			

@@ -75,11 +75,11 @@ namespace PaperToss.UI
             if (!enabled) return;
 
             UpdateVisibility();
-            var pos = newWindForce > 0;
+            var positive = newWindForce > 0;
 
             // Negative wind mirrors the whole indicator on X and then works with the magnitude, so
             // the layout math below only sees non-negative values.
-            if (!pos)
+            if (!positive)
             {
                 transform.localScale = new Vector3(-SCALE, SCALE, SCALE);
                 newWindForce *= -1;
